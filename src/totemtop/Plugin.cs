@@ -142,6 +142,7 @@ public class Plugin : BaseUnityPlugin
     }
     private void Start()
     {
+        RegisterModElements();
 
         // Any mod tied to a deck needs to use this function to properly update the deck list
         EncounterManager.SyncEncounterList();
