@@ -50,5 +50,7 @@ public class PluginTests
         plugin.StartCoroutine(Play(totemtop_DrawAltar.ability, null).Die(false, null));
         Assert.Contains(CardLoader.GetCardByName("BaalMod_Wanderer"), Singleton<PlayerHand>.Instance.CardsInHand);
         Assert.All(ScriptableObjectLoader<CardInfo>.AllData.Skip(4), card => Assert.Contains(totemtop_leaveStone.ability, card.abilities));
+        plugin.StartCoroutine(Play(totemtop_DrawAltar.ability, null).Die(false, null));
+        Assert.Equal(new[] { 2, 1, 1, 1, 1 }, ScriptableObjectLoader<CardInfo>.AllData.Skip(4).Select(card => card.abilities.Count));
     }
 }

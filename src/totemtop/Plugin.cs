@@ -103,6 +103,10 @@ namespace totemtop
             CardInfo edit3 = CardLoader.GetCardByName("BaalMod_Baal_Wisp");
             CardInfo edit4 = CardLoader.GetCardByName("BaalMod_Acolyte");
             CardInfo edit5 = CardLoader.GetCardByName("BaalMod_Penance");
+            if (edit.abilities.Contains(totemtop_leaveStone.ability))
+            {
+                yield break;
+            }
             yield return edit.AddAbilities(totemtop_leaveStone.ability);
             yield return edit.AddAbilities(totemtop_leaveStone.ability);
             yield return edit2.AddAbilities(totemtop_leaveStone.ability);
