@@ -98,21 +98,21 @@ namespace totemtop
             yield return base.PreSuccessfulTriggerSequence();
             yield return base.CreateDrawnCard();
             yield return base.LearnAbility(0.5f);
-            CardInfo edit = CardLoader.GetCardByName("BaalMod_Human");
-            CardInfo edit2 = CardLoader.GetCardByName("BaalMod_Baalite");
-            CardInfo edit3 = CardLoader.GetCardByName("BaalMod_Baal_Wisp");
-            CardInfo edit4 = CardLoader.GetCardByName("BaalMod_Acolyte");
-            CardInfo edit5 = CardLoader.GetCardByName("BaalMod_Penance");
-            if (edit.abilities.Contains(totemtop_leaveStone.ability))
+            CardInfo human = CardLoader.GetCardByName("BaalMod_Human");
+            CardInfo baalite = CardLoader.GetCardByName("BaalMod_Baalite");
+            CardInfo baalWisp = CardLoader.GetCardByName("BaalMod_Baal_Wisp");
+            CardInfo acolyte = CardLoader.GetCardByName("BaalMod_Acolyte");
+            CardInfo penance = CardLoader.GetCardByName("BaalMod_Penance");
+            if (human.abilities.Contains(totemtop_leaveStone.ability))
             {
                 yield break;
             }
-            yield return edit.AddAbilities(totemtop_leaveStone.ability);
-            yield return edit.AddAbilities(totemtop_leaveStone.ability);
-            yield return edit2.AddAbilities(totemtop_leaveStone.ability);
-            yield return edit3.AddAbilities(totemtop_leaveStone.ability);
-            yield return edit4.AddAbilities(totemtop_leaveStone.ability);
-            yield return edit5.AddAbilities(totemtop_leaveStone.ability);
+            yield return human.AddAbilities(totemtop_leaveStone.ability);
+            yield return human.AddAbilities(totemtop_leaveStone.ability);
+            yield return baalite.AddAbilities(totemtop_leaveStone.ability);
+            yield return baalWisp.AddAbilities(totemtop_leaveStone.ability);
+            yield return acolyte.AddAbilities(totemtop_leaveStone.ability);
+            yield return penance.AddAbilities(totemtop_leaveStone.ability);
 
         }
 
