@@ -42,7 +42,7 @@ namespace totemtop
             if (slot.Card == null)
             {
                 // Your NEW favourite card IDs
-                List<string> myList = new List<string>
+                List<string> cardIds = new List<string>
                  {
                      "BaalMod_crusader",
                      "BaalMod_pitchfork",
@@ -51,8 +51,8 @@ namespace totemtop
 
                 // Pick a random card ID
                 Random random = new Random();
-                int randomIndex = random.Next(myList.Count);
-                string cardId = myList[randomIndex];
+                int randomIndex = random.Next(cardIds.Count);
+                string cardId = cardIds[randomIndex];
                 yield return base.PreSuccessfulTriggerSequence();
                 yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName(cardId), slot, 0.15f, true);
             }
@@ -80,11 +80,11 @@ namespace totemtop
         {
             get
             {
-                List<CardInfo> zeroCards = ScriptableObjectLoader<CardInfo>.AllData.FindAll(delegate (CardInfo x)
+                List<CardInfo> baalWCards = ScriptableObjectLoader<CardInfo>.AllData.FindAll(delegate (CardInfo x)
                 {
                     return x.name.Contains("BaalMod_W");
                 });
-                return zeroCards[SeededRandom.Range(0, zeroCards.Count, base.GetRandomSeed())];
+                return baalWCards[SeededRandom.Range(0, baalWCards.Count, base.GetRandomSeed())];
             }
         }
 
